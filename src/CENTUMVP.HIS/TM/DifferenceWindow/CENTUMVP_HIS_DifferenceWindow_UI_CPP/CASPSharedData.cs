@@ -1,4 +1,6 @@
 using System;
+using System.Runtime.InteropServices;
+using System.Text;
 using Welbetor.IA.iPCS.CENTUMVP.HIS.TP.DifferenceWindow.CommonCPP.String;
 
 
@@ -23,6 +25,27 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.TP.DifferenceWindow.UICPP
      this.ActiveWindowHandle = active_window_handle;
      this.CommandArgs = command_args;
      this.SessionID = session_id;
+     return;
+     }
+
+		//********************************************************************
+		// Public Method
+		//********************************************************************
+  /// <summary>
+  /// 共有メモリ領域へ情報を書き込む
+  /// </summary>
+  /// <remarks>
+  /// コマンド引数がバッファに収まらない場合は、終端のNUL文字が収まるよう切り詰める
+  /// </remarks>
+  /// <param name="pMemoryArea">書込み先の共有メモリ領域</param>
+  public unsafe void CopyTo(ASPSharedDataInternal* pMemoryArea){
+     pMemoryArea->hWndNo = this.ActiveWindowHandle;
+     Byte[] commandArgs = Encoding.Default.GetBytes(this.CommandArgs);
+     Int32 length = Math.Min(commandArgs.Length, 1023);
+     sbyte* buffer = (sbyte*)((IntPtr)pMemoryArea + 4);
+     Marshal.Copy(commandArgs, 0, (IntPtr)buffer, length);
+     buffer[length] = 0;
+     pMemoryArea->nSessionID = this.SessionID;
      return;
      }
 
