@@ -17,7 +17,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.TP.DifferenceWindow.UICPP
 		//********************************************************************
 	public unsafe CASPSharedData(ASPSharedDataInternal* pMemoryArea){
      this.ActiveWindowHandle = pMemoryArea->hWndNo;
-     this.CommandArgs = CDotNetStringUtil.MakeStringFromCharBuffer((sbyte*)((IntPtr)pMemoryArea + 4), 1024);
+     this.CommandArgs = CDotNetStringUtil.MakeStringFromCharBuffer((sbyte*)pMemoryArea + 4, 1024);
      this.SessionID = pMemoryArea->nSessionID;
      return;
      }
@@ -42,7 +42,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.TP.DifferenceWindow.UICPP
      pMemoryArea->hWndNo = this.ActiveWindowHandle;
      Byte[] commandArgs = Encoding.Default.GetBytes(this.CommandArgs);
      Int32 length = Math.Min(commandArgs.Length, 1023);
-     sbyte* buffer = (sbyte*)((IntPtr)pMemoryArea + 4);
+     sbyte* buffer = (sbyte*)pMemoryArea + 4;
      Marshal.Copy(commandArgs, 0, (IntPtr)buffer, length);
      buffer[length] = 0;
      pMemoryArea->nSessionID = this.SessionID;

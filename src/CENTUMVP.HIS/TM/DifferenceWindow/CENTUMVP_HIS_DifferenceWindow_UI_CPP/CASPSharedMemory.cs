@@ -66,8 +66,8 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.TP.DifferenceWindow.UICPP
 		// Constructor
 		//********************************************************************
 	public CASPSharedMemory(){
-     m_hMemoryArea = (void*)(IntPtr)0;
-     m_pMemoryArea = (ASPSharedDataInternal*)(IntPtr)0;
+     m_hMemoryArea = null;
+     m_pMemoryArea = null;
      Boolean isCreatedNew;
      m_mutex = new Mutex(false, SharedMemoryRangeUtil.MakeRangeString("DFW_UI_SHARED_MEMORY_MUTEX"), out isCreatedNew, MutexSecurityUtil.GetMutexSecurity());
      return; }
@@ -138,7 +138,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.TP.DifferenceWindow.UICPP
       {
          Boolean isNewBlock = false;
          String tmpMapFileName = SharedMemoryRangeUtil.MakeRangeString("DFW_UI_SHARED_MEMORY");
-         mapFileName = (sbyte*)(IntPtr)Marshal.StringToHGlobalAnsi(tmpMapFileName);
+         mapFileName = (sbyte*)Marshal.StringToHGlobalAnsi(tmpMapFileName);
          Lock();
          try
          {
@@ -198,12 +198,12 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.TP.DifferenceWindow.UICPP
       if (null != m_pMemoryArea)
       {
          UnmanagedImport.UnmapViewOfFile(m_pMemoryArea);
-         m_pMemoryArea = (ASPSharedDataInternal*)(IntPtr)0;
+         m_pMemoryArea = null;
       }
       if (null != m_hMemoryArea)
       {
          UnmanagedImport.CloseHandle(m_hMemoryArea);
-         m_hMemoryArea = (void*)(IntPtr)0;
+         m_hMemoryArea = null;
       }
       return;
    }
