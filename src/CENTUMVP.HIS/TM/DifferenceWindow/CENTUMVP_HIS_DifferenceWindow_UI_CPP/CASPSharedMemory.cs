@@ -24,7 +24,6 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.TP.DifferenceWindow.UICPP
    /// <remarks></remarks>
    private void Lock()
    {
-      AbandonedMutexException mutexEx = null;
       if (null == m_mutex)
       {
          throw new ASPUnexpectedApplicationProcessingException("Shared Memory's Mutex is not created yet. This is not expected.");
@@ -35,9 +34,8 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.TP.DifferenceWindow.UICPP
       }
       catch (AbandonedMutexException abandonEx)
       {
-         mutexEx = abandonEx;
          LogUtil.Write(LogType.Info, "AbandonedMutexException was raised while locking Shared Memory. It may because of unexpected exit of previous process. The exception information may includes the previous process's exception information as follows:");
-         LogUtil.Write(LogType.Info, mutexEx);
+         LogUtil.Write(LogType.Info, abandonEx);
          LogUtil.Write(LogType.Warn, "process continues because this exception is because of previous process.");
       }
       return;
@@ -137,8 +135,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.TP.DifferenceWindow.UICPP
       try
       {
          Boolean isNewBlock = false;
-         String tmpMapFileName = SharedMemoryRangeUtil.MakeRangeString("DFW_UI_SHARED_MEMORY");
-         mapFileName = (sbyte*)Marshal.StringToHGlobalAnsi(tmpMapFileName);
+         mapFileName = (sbyte*)Marshal.StringToHGlobalAnsi(SharedMemoryRangeUtil.MakeRangeString("DFW_UI_SHARED_MEMORY"));
          Lock();
          try
          {
