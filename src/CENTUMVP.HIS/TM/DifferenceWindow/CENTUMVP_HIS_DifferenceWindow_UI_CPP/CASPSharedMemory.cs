@@ -30,7 +30,7 @@ namespace Welbetor.IA.iPCS.CENTUMVP.HIS.TP.DifferenceWindow.UICPP
       }
       try
       {
-         m_mutex.WaitOne(-1);
+         m_mutex.WaitOne(Timeout.Infinite);
       }
       catch (AbandonedMutexException abandonEx)
       {
